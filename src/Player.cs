@@ -31,6 +31,7 @@ public class Player : MonoBehaviour
     public int highScore;
     bool ended;
     public GameObject gem;
+    public bool StageFourReady = true;
     public bool StageThreeReady = true;
     public bool StageTwoReady= true;
     public bool StageOneReady = true;
@@ -49,11 +50,10 @@ public class Player : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Each stage runs once because it clears its own ready flag; the 100 and 60 stages share
-        // StageThreeReady, so passing 60 first blocks the jump to 2.
-        if (score > 100 && StageThreeReady)
+        // Each stage runs once because it clears its own ready flag.
+        if (score > 100 && StageFourReady)
         {
-            StageThreeReady = false;
+            StageFourReady = false;
             TimeScale  = 2f;
             // TimeScale keeps the stage speed so resuming from pause can restore it.
             Time.timeScale = TimeScale;

@@ -108,11 +108,24 @@ public class GameTests
     }
 
     [Fact]
+    public void ScorePastEachStageSpeedsTheGameUp()
+    {
+        Play();
+        var board = Object.FindObjectOfType<scoreManager>();
+        foreach (var (score, scale) in new[] { (15, 1f), (16, 1.2f), (36, 1.35f), (61, 1.55f), (101, 2f), (102, 2f) })
+        {
+            board.score = score;
+            Program.Run("2");
+            Assert.Equal(scale, Time.timeScale);
+        }
+    }
+
+    [Fact]
     public void PauseFreezesAndResumesAtTheStageSpeed()
     {
         Play();
         Object.FindObjectOfType<scoreManager>().score = 16;
-        Program.Run("");
+        Program.Run("2");
         var rock = Drop(0, 5, 3);
         Assert.StartsWith("scene 2 | height 0 | Press P to Resume |", Program.Run("P"));
         float x = rock.transform.position.x;
