@@ -145,15 +145,20 @@ public class GameTests
         Assert.EndsWith("| Score 0 | Press I to display instructions", Program.Run(""));
     }
 
+    // Plays on to game over at score 5, against a saved best.
+    static string GameOverAgainst(int best)
+    {
+        PlayerPrefs.SetInt("HighScore", best);
+        Play().health = 1;
+        Object.FindObjectOfType<scoreManager>().score = 5;
+        Drop(0, 2, 0);
+        return Program.Run("30");
+    }
+
     [Fact]
     public void GameOverKeepsANewBestAndTRestarts()
     {
-        PlayerPrefs.SetInt("HighScore", 4);
-        var p = Play();
-        p.health = 1;
-        Object.FindObjectOfType<scoreManager>().score = 5;
-        Drop(0, 2, 0);
-        Assert.EndsWith("| Congratulations New High Score!! | Game Over | Score 5 |  High Score 5 | Press T to play Again", Program.Run("30"));
+        Assert.EndsWith("| Congratulations New High Score!! | Game Over | Score 5 |  High Score 5 | Press T to play Again", GameOverAgainst(4));
         Assert.Equal(5, PlayerPrefs.GetInt("HighScore", 0));
         Assert.StartsWith("scene 0 |", Program.Run("T"));
     }
@@ -161,12 +166,7 @@ public class GameTests
     [Fact]
     public void GameOverWithALowerScoreKeepsTheOldBestAndIgnoresR()
     {
-        PlayerPrefs.SetInt("HighScore", 9);
-        var p = Play();
-        p.health = 1;
-        Object.FindObjectOfType<scoreManager>().score = 5;
-        Drop(0, 2, 0);
-        Assert.EndsWith("| Game Over | Score 5 |  High Score 9 | Press T to play Again", Program.Run("30"));
+        Assert.EndsWith("| Game Over | Score 5 |  High Score 9 | Press T to play Again", GameOverAgainst(9));
         Assert.Equal(9, PlayerPrefs.GetInt("HighScore", 0));
         Assert.StartsWith("scene 2 |", Program.Run("R"));
     }
