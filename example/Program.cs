@@ -43,7 +43,7 @@ public static class Program
         var player = Object.FindObjectOfType<Player>();
         if (player != null)
             shown.Add("height " + player.transform.position.y.ToString("0.##", CultureInfo.InvariantCulture));
-        shown.AddRange(Engine.objects.SelectMany(g => g.components).OfType<Text>().Select(t => t.text).Where(t => t != ""));
+        shown.AddRange(Engine.Components<Text>().Select(t => t.text).Where(t => t != ""));
         if (Application.quit)
             shown.Add("quit");
         return string.Join(" | ", shown);

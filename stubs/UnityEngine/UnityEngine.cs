@@ -85,7 +85,7 @@ namespace UnityEngine
         public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
         {
             float dx = target.x - current.x, dy = target.y - current.y, d = (float)Math.Sqrt(dx * dx + dy * dy);
-            if (d <= maxDistanceDelta || d == 0) return target;
+            if (d <= maxDistanceDelta) return target;
             return new Vector2(current.x + dx / d * maxDistanceDelta, current.y + dy / d * maxDistanceDelta);
         }
     }
@@ -228,7 +228,7 @@ namespace UnityEngine
         public static void Call(Component c, string method, params object[] args) =>
             c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(c, args);
 
-        internal static IEnumerable<T> Components<T>() => objects.SelectMany(g => g.components).OfType<T>();
+        public static IEnumerable<T> Components<T>() => objects.SelectMany(g => g.components).OfType<T>();
     }
 }
 
